@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace GALDETRO.DevTool{
+    [ExecuteInEditMode]
+    public class GameModeDisplay : MonoBehaviour {
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+using GALDETRO.SceneLoading;
+
+namespace GALDETRO.DevTool
+{
+    public class GamePlayLoadingScreenTest : LoadingScreen
+    {
+        [SerializeField] Text progressText;
+
+        public override void Activate()
+        {
+            this.gameObject.SetActive(true);
+        }
+
+        public override void Deactivate()
+        {
+            this.gameObject.SetActive(false);
+        }
+
+        public override void OnAdvancing(float progress)
+        {
+            // The cast truncates, so 0.456 shows 45% and 100% appears only once progress reaches
+            // 1.
+            this.progressText.text = "Loading: " + (int)(progress * 100) + "%";
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+namespace GALDETRO.DevTool{
+    /// <summary>
+    /// Component with no members in this file.
+    /// </summary>
+    public class GameSettingChecker : MonoBehaviour{
+
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace GALDETRO.DevTool.LevelDesign{
+[DisallowMultipleComponent]
+public class DesignElement : MonoBehaviour {
+}}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace GALDETRO.DevTool.LevelDesign{
+	[DisallowMultipleComponent]
+	public class LocalTransformPinner: MonoBehaviour{
+
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace GALDETRO.DevTool.LevelDesign{
+	/// <summary>
+	/// Component with no members in this file.
+	/// </summary>
+	public class PositionMark: MonoBehaviour {
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using GALDETRO.DevTool.LevelDesign.RoadSegmentManipulation;
+using GALDETRO.GamePlay.RoadLine;
+using GALDETRO.GamePlay.RoadLine.RoadSegmentProcess;
+using GALDETRO.GamePlay;
+
+namespace GALDETRO.DevTool.LevelDesign.RoadSegmentManipulation.RoadSegmentsScene.EndlessDesign{
+	/// <summary>
+	/// Component with no members in this file.
+	/// </summary>
+	public class EndlessDesign:MonoBehaviour{
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace GALDETRO.DevTool
+{
+    using GALDETRO.Core;
+    
+    /// <summary>
+    /// Runs in edit mode as well as in play mode.
+    /// </summary>
+    [ExecuteInEditMode()]
+    public class SceneName : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace GALDETRO.GamePlay.RoadLine.Elements.Implementations
+{
+    /// <summary>
+    /// Emits only the shared transform and id data.
+    /// </summary>
+    public class TransformOnlyRoadElementDesign : RoadElementDesign
+    {
+        public override RoadElementData GetRoadElementData()
+        {
+            return CreateRoadElementData<TransformOnlyRoadElementData>();   
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using GALDETRO.Utilities.Primitives.Variables;
+using UnityEngine;
+
+
+namespace GALDETRO.GamePlay.RoadLine.Elements
+{
+    /// <summary>
+    /// Pairs a display name with a design object for the manager asset.
+    /// </summary>
+    [Serializable]
+    public class RoadElementDefinition
+    {
+        [SerializeField] private string friendlyName;
+        [SerializeField] private RoadElementDesign designObject;
+    }
+}
