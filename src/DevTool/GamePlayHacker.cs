@@ -1,5 +1,4 @@
 using UnityEngine;
-using GALDETRO.GamePlay.Help;
 using GALDETRO.GamePlay.Player;
 using GALDETRO.GamePlay.Movement;
 using GALDETRO.DevTool.Helper;

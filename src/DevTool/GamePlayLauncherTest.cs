@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using GALDETRO.GamePlay.Player;
 using GALDETRO.GamePlay;
+using GALDETRO.SceneLoading;
 
 namespace GALDETRO.DevTool {
 	public class GamePlayLauncherTest: MonoBehaviour {

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using GALDETRO.SceneLoading;
+using GALDETRO.UI;
 
 namespace GALDETRO.DevTool
 {
@@ -14,7 +15,7 @@ namespace GALDETRO.DevTool
             this.gameObject.SetActive(true);
         }
 
-        public override void Deactivate()
+        public void Deactivate()
         {
             this.gameObject.SetActive(false);
         }

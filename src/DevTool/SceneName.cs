@@ -2,7 +2,6 @@ using UnityEngine;
 
 namespace GALDETRO.DevTool
 {
-    using GALDETRO.Core;
     
     /// <summary>
     /// Runs in edit mode as well as in play mode.

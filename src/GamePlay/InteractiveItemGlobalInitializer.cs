@@ -4,7 +4,6 @@ using GALDETRO.GamePlay.Player;
 using GALDETRO.GamePlay.Powerup;
 using GALDETRO.GamePlay.Progress;
 using UnityEngine;
-using UnityEngine.Serialization;
 
 namespace GALDETRO.GamePlay {
     public class InteractiveItemGlobalInitializer : MonoBehaviour {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GALDETRO.GamePlay.Command;
 using GALDETRO.GamePlay.RoadLine.Elements.Implementations;
 using GALDETRO.GamePlay.GameLogicHelper;
 

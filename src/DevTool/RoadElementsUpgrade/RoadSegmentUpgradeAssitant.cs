@@ -3,10 +3,8 @@ using System.Collections.Generic;
 
 namespace GALDETRO.DevTool.RoadElementsUpgrade
 {
-    using LevelDesign.Utils;
     using GALDETRO.GamePlay.RoadLine;
     using GALDETRO.GamePlay.RoadLine.Elements;
-    using GALDETRO.GamePlay.RoadLine.RoadSegments;
 
     /// <summary>
     /// Holds a RoadSegment to copy from and the RoadSegmentDesign on the same object to copy into.

@@ -1,4 +1,3 @@
-using GALDETRO.Attributes;
 using GALDETRO.GamePlay.RoadLine;
 using GALDETRO.CloneAsync;
 using System;

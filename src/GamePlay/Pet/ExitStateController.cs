@@ -14,7 +14,7 @@ namespace GALDETRO.GamePlay.Pet
         public override void OnActive()
         {
             // Moves the pet over exitTime, then advances the state machine when done.
-            GetComponent<MoveTo>().StartMoving(PetGameObject.transform, exitTime, () =>
+            GetComponent<MoveBetween>().StartMoving(PetGameObject.transform, exitTime, () =>
             {
                 NextState();
             });

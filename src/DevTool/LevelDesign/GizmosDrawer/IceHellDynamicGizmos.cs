@@ -1,5 +1,4 @@
 using UnityEngine;
-using GALDETRO.GamePlay.Condition.RoadElementsCommand;
 
 namespace GALDETRO.DevTool.LevelDesign.GizmosDrawer{
 	public class IceHellDynamicGizmos: MonoBehaviour {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using GALDETRO.GamePlay.RoadLine.Sections.Tutorial;
-using GALDETRO.GamePlay.RoadLine.RoadSegmentProcess;
 using GALDETRO.GamePlay;
 using GALDETRO.GamePlay.RoadLine;
 

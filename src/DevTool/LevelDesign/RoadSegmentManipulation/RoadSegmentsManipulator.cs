@@ -1,6 +1,5 @@
 using UnityEngine;
 using GALDETRO.Helper;
-using GALDETRO.Logging;
 using GALDETRO.GamePlay;
 using GALDETRO.GamePlay.RoadLine;
 

@@ -153,7 +153,7 @@ namespace GALDETRO.GamePlay.RoadLine.Elements
         (
             RoadElementData data,
             Vector2 roadSegmentPosition, 
-            bool position, bool rotation, bool scale
+            bool position = true, bool rotation = true, bool scale = true
         )
         {
             if (position == true)

@@ -1,5 +1,4 @@
 using System;
-using GALDETRO.Utilities.Primitives.Variables;
 using UnityEngine;
 
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GALDETRO.Utilities.Primitives.Variables;
 using UnityEngine;
 
 namespace GALDETRO.GamePlay.RoadLine.Elements

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GALDETRO.Utilities.Primitives.Collections;
 using UnityEngine;
 
 namespace GALDETRO.GamePlay.RoadLine.Elements

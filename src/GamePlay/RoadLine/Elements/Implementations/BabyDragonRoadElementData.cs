@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using GALDETRO.GamePlay.RoadLine.Elements.Implementations;
-using GALDETRO.GamePlay.RoadLine.Elements.Designs.PositioningInformationDesigns;
 
 namespace GALDETRO.GamePlay.RoadLine.Elements.Implementations
 {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using GALDETRO.GamePlay.RoadLine.Elements.Designs.PositioningInformationDesigns;
 using GALDETRO.GamePlay.Player;
 using GALDETRO.GamePlay.GameLogicHelper;
 

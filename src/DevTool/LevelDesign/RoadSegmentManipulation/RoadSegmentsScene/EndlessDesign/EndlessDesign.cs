@@ -1,7 +1,6 @@
 using UnityEngine;
 using GALDETRO.DevTool.LevelDesign.RoadSegmentManipulation;
 using GALDETRO.GamePlay.RoadLine;
-using GALDETRO.GamePlay.RoadLine.RoadSegmentProcess;
 using GALDETRO.GamePlay;
 
 namespace GALDETRO.DevTool.LevelDesign.RoadSegmentManipulation.RoadSegmentsScene.EndlessDesign{

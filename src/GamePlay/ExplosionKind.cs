@@ -1,0 +1,7 @@
+namespace GALDETRO.GamePlay {
+    public enum ExplosionKind {
+        Common,
+        Fire,
+        Water
+    }
+}

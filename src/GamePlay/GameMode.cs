@@ -1,0 +1,8 @@
+namespace GALDETRO.GamePlay {
+    public enum GameMode {
+        Tutorial,
+        Story,
+        Endless,
+        Test
+    }
+}
