@@ -74,11 +74,15 @@ namespace GALDETRO.GamePlay.RoadLine
         [ContextMenu("Export")]
         public void Export()
         {
+            Export(true);
         }
 
         public TextAsset Export(bool refresh)
         {
-            throw new System.NotSupportedException();
+            System.IO.MemoryStream stream = new System.IO.MemoryStream();
+            new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, GetRoadSegmentData());
+            outputTextAsset = new TextAsset(stream.ToArray());
+            return outputTextAsset;
         }
 
         private void OnDrawGizmos()

@@ -163,6 +163,7 @@ namespace GALDETRO.GamePlay.RoadLine.Elements
         [ContextMenu("Get prototypes")]
         private void RoadElementPrototypes()
         {
+            elementsPrototypes = new List<RoadElement>(roadElementsPrototypeRoot.GetComponentsInChildren<RoadElement>(true));
         }
 
         #endregion

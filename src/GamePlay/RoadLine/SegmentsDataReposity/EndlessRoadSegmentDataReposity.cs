@@ -43,8 +43,7 @@ namespace GALDETRO.GamePlay.RoadLine.SegmentsDataReposity
         }
 
         /// <summary>
-        /// Picks one random set among the leading run of entries that share levels[0], then stops
-        /// at the first different level.
+        /// Picks one random set from each run of entries that share a level, in list order.
         /// </summary>
         private void PickOneTimeRoadSegmentsData()
         {
@@ -64,7 +63,7 @@ namespace GALDETRO.GamePlay.RoadLine.SegmentsDataReposity
                     int sampleIndex = Random.Range(index, itemIndex);
                     oneTimeRoadSegmentsData.Add(allStoryRoadSegmentsData[sampleIndex]);
                     index = itemIndex;
-                    break;
+                    level = levels[itemIndex];
                 }
                 if (itemIndex == allStoryRoadSegmentsData.Count - 1)
                 {
