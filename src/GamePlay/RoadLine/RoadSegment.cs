@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using GALDETRO.GamePlay.ArealActivation;
+using GALDETRO.GamePlay.GameLogicHelper;
 
 namespace GALDETRO.GamePlay.RoadLine
 {
@@ -189,6 +190,7 @@ namespace GALDETRO.GamePlay.RoadLine
         [ContextMenu("Check PetSommoner")]
         public void CheckPetSommoner()
         {
+            ContainPetSummoner = roadElements.Exists(roadElement => roadElement.GetComponentInChildren<PetSummoner>(true) != null);
         }
 
         [ContextMenu("Activate all road elements")]
