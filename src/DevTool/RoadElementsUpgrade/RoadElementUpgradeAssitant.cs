@@ -40,7 +40,7 @@ namespace GALDETRO.DevTool.RoadElementsUpgrade
 
         private RoadElementDesign InstantiateRoadElementDesign()
         {
-            return null;
+            return Instantiate(roadElementDesignPrototype);
         }
 
         protected virtual void ProcessRoadElementDesign(RoadElementDesign roadElementDesign){}

@@ -24,6 +24,13 @@ namespace GALDETRO.DevTool.RoadElementsUpgrade
         [ContextMenu ("UpgradeNow")]
         public void UpgradeNow ()
         {
+            CleanCurrentChildren();
+            CloneRoadSegmentProperties();
+
+            foreach (var roadElementUpgradeAssitant in originalRoadSegment.GetComponentsInChildren<RoadElementUpgradeAssitant>(true))
+            {
+                roadElementUpgradeAssitant.GetRoadElementDesign(roadSegmentDesign);
+            }
         }
 
         #endregion
