@@ -44,9 +44,7 @@ namespace GALDETRO.GamePlay.Pet
 
 			RoadSegmentData sData = roadSegmentsDataReposity.NextRoadSegmentData();
 
-			// Two segment data entries are drawn from the repository per call; only the second is
-			// used.
-			roadSegmentHandler = RoadSegmentHandler.CreateRoadSegmentHandler(roadSegmentsDataReposity.NextRoadSegmentData(),
+			roadSegmentHandler = RoadSegmentHandler.CreateRoadSegmentHandler(sData,
 			                                                    roadSegmentPosition,
 			                                                    roadElementsPool);       
         }
