@@ -5,7 +5,7 @@ namespace GALDETRO.GamePlay.Movement
     public class VerticalBouncing : MonoBehaviour
     {
         /// <summary>
-        /// Added after each bounce so the upward speed shrinks and the bounces settle.
+        /// Taken off after each bounce so the upward speed shrinks and the bounces settle.
         /// </summary>
         private const float burnedOutVelocity = 0.1f;
 
@@ -46,7 +46,7 @@ namespace GALDETRO.GamePlay.Movement
               
                 currentPosition.y = ground.position.y;
                 currentVelocity *= -1;
-                currentVelocity += burnedOutVelocity;
+                currentVelocity -= burnedOutVelocity;
 
             }
 
