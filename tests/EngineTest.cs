@@ -42,6 +42,20 @@ namespace GALDETRO.Tests
             return gameObject;
         }
 
+        /// <summary>
+        /// The owner's component of that type (added when it has none), with the fields given as
+        /// name and value pairs set.
+        /// </summary>
+        protected static T Add<T>(GameObject owner, params object[] fields) where T : Component
+        {
+            T component = owner.GetComponent<T>() ?? owner.AddComponent<T>();
+            for (int i = 0; i < fields.Length; i += 2)
+            {
+                Set(component, (string)fields[i], fields[i + 1]);
+            }
+            return component;
+        }
+
         /// <summary>Sets a field by name, private or inherited, as the inspector would.</summary>
         protected static T Set<T>(T target, string field, object value)
         {

@@ -427,16 +427,6 @@ namespace GALDETRO.Tests
             return component;
         }
 
-        private static T Add<T>(GameObject gameObject, params object[] fields) where T : Component
-        {
-            var component = gameObject.AddComponent<T>();
-            for (int i = 0; i < fields.Length; i += 2)
-            {
-                Set(component, (string)fields[i], fields[i + 1]);
-            }
-            return component;
-        }
-
         private static UnityEvent Event(object target, string field)
         {
             return (UnityEvent)Get(target, field);

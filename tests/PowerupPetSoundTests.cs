@@ -393,16 +393,6 @@ namespace GALDETRO.Tests
             return child;
         }
 
-        private static T Add<T>(GameObject owner, params object[] fields) where T : Component
-        {
-            var component = owner.GetComponent<T>() ?? owner.AddComponent<T>();
-            for (int i = 0; i < fields.Length; i += 2)
-            {
-                Set(component, (string)fields[i], fields[i + 1]);
-            }
-            return component;
-        }
-
         private static float Step(GameObject moving)
         {
             float x = moving.transform.position.x;
