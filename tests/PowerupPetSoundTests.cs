@@ -91,6 +91,9 @@ namespace GALDETRO.Tests
             p.Sand.Activate(0f);
             Frames(1);
             Assert.False(p.Sand.Active);
+            p.Sand.Activate(1f);
+            Frames(30);
+            Assert.Equal(0.4f, p.Sand.TimeCounter, 1);
         }
 
         [Fact]

@@ -135,6 +135,7 @@ namespace GALDETRO.Tests
             GameObject coin = At("Coin", 1);
             RoadSegment first = Seg("First", 5, coin, At("Rock", 2)), second = Seg("Second", 7, At("Spike", 3));
             first.ArealActivationObjects.Add(Areal(coin));
+            second.transform.position = new Vector3(18, 0, 0);
             loader.AddToDictionary("S1", new[] { first, second });
 
             RoadSegment[] clones = null;
@@ -145,6 +146,7 @@ namespace GALDETRO.Tests
             Assert.Equal(new[] { 5f, 7f }, clones.Select(c => c.SegmentLength));
             Assert.Equal(new[] { 2, 1 }, clones.Select(c => c.transform.childCount));
             Assert.True(clones[0].transform.GetChild(1).position.x == 2 && !clones[0].gameObject.activeSelf);
+            Assert.Equal(3, clones[1].transform.GetChild(0).localPosition.x);
             Assert.Same(clones[0].transform.GetChild(0), clones[0].ArealActivationObjects.Single().transform);
             Assert.Same(coin, first.ArealActivationObjects.Single().gameObject);
             Assert.Equal(2, first.transform.childCount);
@@ -261,6 +263,14 @@ namespace GALDETRO.Tests
             Assert.Equal("GamePlay", SceneManager.GetActiveScene().name);
             Assert.True(builds == 1 && loader == CloneRoadSegmentLoader.Current);
             Assert.Equal("GamePlay", random.NextRoadSegment().gameObject.scene.name);
+
+            Frames(2);
+            SceneManager.LoadScene("Scenes/GamePlayPreloader");
+            Frames(20);
+            random.NextRoadSegment();
+            held = (List<RoadSegment>)Get(random, "roadSegments");
+            Frames(60);
+            Assert.InRange(held.Count, 3, 4);
         }
 
         [Fact]

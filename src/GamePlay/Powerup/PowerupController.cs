@@ -81,8 +81,8 @@ namespace GALDETRO.GamePlay.Powerup
         }
         public void OnEnable()
         {
-            // Each enable starts a new timer coroutine, and disabling the behaviour stops its
-            // coroutines.
+            // Each enable starts a new timer coroutine; disabling the behaviour does not stop it,
+            // so the loop ends itself after Deactivate.
             StartCoroutine (TimeCounterUpdate ());
         }
         #endregion
@@ -182,6 +182,7 @@ namespace GALDETRO.GamePlay.Powerup
                 if (TimeCounter == 0 && Active) 
                 {
                     Deactivate ();
+                    yield break;
                 }                    
                 yield return null;
             }

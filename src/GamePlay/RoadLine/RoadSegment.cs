@@ -82,13 +82,14 @@ namespace GALDETRO.GamePlay.RoadLine
         #endregion
 
         /// <summary>
-        /// Copies only length, active state and the pet flag; elements are added afterwards with
-        /// CloneElementAsync.
+        /// Copies only position, length, active state and the pet flag; elements are added
+        /// afterwards with CloneElementAsync.
         /// </summary>
         public RoadSegment GetEmptyClone()
         {
             RoadSegment emptyClone = new GameObject().AddComponent<RoadSegment>();
             emptyClone.gameObject.SetActive(gameObject.activeSelf);
+            emptyClone.transform.position = transform.position;
             emptyClone.SegmentLength = SegmentLength;
             emptyClone.ContainPetSummoner = ContainPetSummoner;
             return emptyClone;

@@ -52,6 +52,7 @@ namespace GALDETRO.GamePlay.RoadLine.RoadSegmentsScene
                 SceneManager.sceneLoaded -= OnSceneLoaded;
             }
             CloneRoadSegmentLoader.Current.KeepThisInstanceAndRoadSegments();
+            CloneRoadSegmentLoader.Current.CancelAllCurrentRequests();
             SceneManager.LoadScene("Scenes/GamePlay", LoadSceneMode.Single);
         }
 
