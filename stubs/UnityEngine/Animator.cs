@@ -7,10 +7,8 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
-        // A trigger reads true through GetBool until ResetTrigger.
+        // A trigger reads true through GetBool once set.
         public void SetTrigger(string name) => bools[name] = true;
-
-        public void ResetTrigger(string name) => bools[name] = false;
 
         public bool GetBool(string name) => bools.TryGetValue(name, out var value) && value;
     }

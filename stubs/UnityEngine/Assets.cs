@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine API: the asset types TextAsset, AudioClip and Sprite.
-using System.Text;
-
 namespace UnityEngine
 {
     public class TextAsset : Object
@@ -9,14 +7,11 @@ namespace UnityEngine
 
         public TextAsset() : this(new byte[0]) { }
 
-        // Stand-in constructors: an asset holding these bytes, or this text in UTF-8.
-        public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text)) { }
+        // Stand-in constructor: an asset holding these bytes.
 
         public TextAsset(byte[] bytes) { data = bytes; }
 
         public byte[] bytes => (byte[])data.Clone();
-
-        public string text => Encoding.UTF8.GetString(data);
     }
 
     public sealed class AudioClip : Object

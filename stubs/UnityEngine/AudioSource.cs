@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         [SerializeField] private AudioClip m_Clip;
         [SerializeField] private bool m_Loop;
-        [SerializeField] private float m_Volume = 1f;
 
         [NonSerialized] private bool started;
         [NonSerialized] private float startTime;
@@ -22,12 +21,6 @@ namespace UnityEngine
         {
             get => m_Loop;
             set => m_Loop = value;
-        }
-
-        public float volume
-        {
-            get => m_Volume;
-            set => m_Volume = value;
         }
 
         // Playing until Stop, or until the clip's length has passed in unscaled time unless looped.

@@ -1,28 +1,15 @@
 // Stand-in for the Unity engine API: Camera, orthographic projection only.
-using System.Linq;
-
 namespace UnityEngine
 {
     public class Camera : Behaviour
     {
         [SerializeField] private float m_OrthographicSize = 5f;
-        [SerializeField] private bool m_Orthographic = true;
 
         public float orthographicSize
         {
             get => m_OrthographicSize;
             set => m_OrthographicSize = value;
         }
-
-        public bool orthographic
-        {
-            get => m_Orthographic;
-            set => m_Orthographic = value;
-        }
-
-        // The first enabled camera on an active object tagged "MainCamera".
-        public static Camera main =>
-            EngineHost.s_components.OfType<Camera>().FirstOrDefault(c => c.isActiveAndEnabled && c.tag == "MainCamera");
 
         // Pixels to world units; z is the distance in front of the camera.
         public Vector3 ScreenToWorldPoint(Vector3 position)

@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine API: Component, Behaviour and MonoBehaviour.
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -31,8 +30,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => m_gameObject.GetComponent<T>();
 
-        public Component GetComponent(Type type) => m_gameObject.GetComponent(type);
-
         public T[] GetComponents<T>() => m_gameObject.GetComponents<T>();
 
         public T GetComponentInChildren<T>(bool includeInactive = false) => m_gameObject.GetComponentInChildren<T>(includeInactive);
@@ -42,8 +39,6 @@ namespace UnityEngine
         public T GetComponentInParent<T>() => m_gameObject.GetComponentInParent<T>();
 
         public T[] GetComponentsInParent<T>(bool includeInactive = false) => m_gameObject.GetComponentsInParent<T>(includeInactive);
-
-        public void SendMessage(string methodName, object value = null) => m_gameObject.SendMessage(methodName, value);
     }
 
     public class Behaviour : Component
@@ -64,8 +59,6 @@ namespace UnityEngine
                 EngineHost.Refresh(this);
             }
         }
-
-        public bool isActiveAndEnabled => m_live;
 
         internal override bool IsEnabled => m_Enabled;
     }

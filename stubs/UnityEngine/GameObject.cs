@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine API: GameObject.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -24,14 +23,6 @@ namespace UnityEngine
             EngineHost.Attach(this, m_transform);
             m_scene = SceneManager.CreationScene;
             EngineHost.s_gameObjects.Add(this);
-        }
-
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type type in components)
-            {
-                AddComponent(type);
-            }
         }
 
         public Transform transform => m_transform;
@@ -136,23 +127,6 @@ namespace UnityEngine
                 }
             }
             return found.ToArray();
-        }
-
-        // Calls the method on every MonoBehaviour of this object; inactive objects get nothing.
-        public void SendMessage(string methodName, object value = null)
-        {
-            if (!activeInHierarchy)
-            {
-                return;
-            }
-            foreach (Component component in m_components.ToArray())
-            {
-                MethodInfo method = EngineHost.FindMessage(component.GetType(), methodName, 1);
-                if (component is MonoBehaviour && method != null)
-                {
-                    EngineHost.Invoke(component, method, value);
-                }
-            }
         }
 
         private static void Collect<T>(GameObject gameObject, List<T> found)

@@ -11,15 +11,9 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8,
-        Tab = 9,
-        Return = 13,
-        Escape = 27,
         Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow
+        Q = 113,
+        UpArrow = 273, DownArrow
     }
 
     // What the host sets holds for the next frame tick and is cleared when that frame ends.
@@ -54,8 +48,6 @@ namespace UnityEngine
 
         public static bool GetMouseButton(int button) => button == 0 && mousePressed;
 
-        public static bool GetKey(KeyCode key) => keysDown.Contains(key);
-
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
 
         public static bool GetKeyUp(KeyCode key) => keysUp.Contains(key);
@@ -73,7 +65,7 @@ namespace UnityEngine
             currentMousePosition = position;
         }
 
-        // Stand-in only: the key goes down in the next frame (GetKeyDown and GetKey).
+        // Stand-in only: the key goes down in the next frame (GetKeyDown).
         public static void PressKey(KeyCode key) => keysDown.Add(key);
 
         // Stand-in only: the key comes up in the next frame (GetKeyUp).

@@ -63,8 +63,6 @@ namespace UnityEngine
             }
         }
 
-        public static Object Instantiate(Object original) => Serializer.Instantiate(original);
-
         public static T Instantiate<T>(T original) where T : Object => (T)Serializer.Instantiate(original);
     }
 }

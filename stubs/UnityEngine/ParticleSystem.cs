@@ -46,8 +46,6 @@ namespace UnityEngine
             }
         }
 
-        public void Stop() => Stop(true);
-
         public void Stop(bool withChildren)
         {
             foreach (var system in Systems(withChildren))

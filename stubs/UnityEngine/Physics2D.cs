@@ -3,14 +3,7 @@ namespace UnityEngine
 {
     public class Collider2D : Behaviour
     {
-        [SerializeField] private bool m_IsTrigger;
         [SerializeField] private Vector2 m_Offset = Vector2.zero;
-
-        public bool isTrigger
-        {
-            get => m_IsTrigger;
-            set => m_IsTrigger = value;
-        }
 
         public Vector2 offset
         {

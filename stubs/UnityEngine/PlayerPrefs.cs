@@ -10,7 +10,6 @@ namespace UnityEngine
         private class Store
         {
             public Dictionary<string, int> Ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> Floats { get; set; } = new Dictionary<string, float>();
             public Dictionary<string, string> Strings { get; set; } = new Dictionary<string, string>();
         }
 
@@ -36,13 +35,10 @@ namespace UnityEngine
         }
 
         public static bool HasKey(string key) =>
-            Data.Ints.ContainsKey(key) || Data.Floats.ContainsKey(key) || Data.Strings.ContainsKey(key);
+            Data.Ints.ContainsKey(key) || Data.Strings.ContainsKey(key);
 
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => Data.Ints.TryGetValue(key, out var v) ? v : defaultValue;
-
-        public static float GetFloat(string key) => GetFloat(key, 0f);
-        public static float GetFloat(string key, float defaultValue) => Data.Floats.TryGetValue(key, out var v) ? v : defaultValue;
 
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => Data.Strings.TryGetValue(key, out var v) ? v : defaultValue;
@@ -51,12 +47,6 @@ namespace UnityEngine
         {
             DeleteKey(key);
             Data.Ints[key] = value;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            DeleteKey(key);
-            Data.Floats[key] = value;
         }
 
         public static void SetString(string key, string value)
@@ -68,13 +58,7 @@ namespace UnityEngine
         public static void DeleteKey(string key)
         {
             Data.Ints.Remove(key);
-            Data.Floats.Remove(key);
             Data.Strings.Remove(key);
-        }
-
-        public static void DeleteAll()
-        {
-            store = new Store();
         }
 
         public static void Save()

@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine API: Renderer, SpriteRenderer and LineRenderer (nothing is drawn).
-using System;
-
 namespace UnityEngine
 {
     public class Renderer : Component
@@ -16,14 +14,7 @@ namespace UnityEngine
 
     public class SpriteRenderer : Renderer
     {
-        [SerializeField] private Sprite m_Sprite;
         [SerializeField] private Color m_Color = Color.white;
-
-        public Sprite sprite
-        {
-            get => m_Sprite;
-            set => m_Sprite = value;
-        }
 
         public Color color
         {
@@ -41,12 +32,6 @@ namespace UnityEngine
         {
             get => m_UseWorldSpace;
             set => m_UseWorldSpace = value;
-        }
-
-        public int positionCount
-        {
-            get => m_Positions.Length;
-            set => Array.Resize(ref m_Positions, value);
         }
 
         public void SetPosition(int index, Vector3 position) => m_Positions[index] = position;

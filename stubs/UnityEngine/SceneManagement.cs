@@ -54,7 +54,7 @@ namespace UnityEngine.SceneManagement
         internal SceneData(string name) { this.name = name; }
     }
 
-    public struct Scene : IEquatable<Scene>
+    public struct Scene
     {
         internal readonly SceneData m_data;
 
@@ -75,12 +75,6 @@ namespace UnityEngine.SceneManagement
             }
             return roots.ToArray();
         }
-
-        public static bool operator ==(Scene a, Scene b) => a.m_data == b.m_data;
-        public static bool operator !=(Scene a, Scene b) => a.m_data != b.m_data;
-        public bool Equals(Scene other) => m_data == other.m_data;
-        public override bool Equals(object other) => other is Scene scene && Equals(scene);
-        public override int GetHashCode() => m_data == null ? 0 : m_data.GetHashCode();
     }
 
     public static class SceneManager
@@ -103,8 +97,6 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string sceneName) => Load(sceneName, LoadSceneMode.Single);
 
         public static void LoadScene(string sceneName, LoadSceneMode mode) => Load(sceneName, mode);
-
-        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
 
         // Loads run one after another, each a frame step at a time.
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)

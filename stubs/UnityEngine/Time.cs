@@ -23,8 +23,6 @@ namespace UnityEngine
 
         public static float unscaledTime => (float)s_unscaledTime;
 
-        public static float realtimeSinceStartup => (float)s_unscaledTime;
-
         public static int frameCount { get; internal set; }
 
         internal static void Reset()
