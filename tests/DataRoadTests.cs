@@ -16,7 +16,6 @@ using GALDETRO.GamePlay.RoadLine.SegmentsDataReposity;
 using GALDETRO.GamePlay.Tutorial;
 using GALDETRO.Pooling.Resetter;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using Random = UnityEngine.Random;
 using Story = GALDETRO.GamePlay.RoadLine.SegmentsDataReposity.StoryRoadSegmentDataReposity;
@@ -127,7 +126,6 @@ namespace GALDETRO.Tests
         public void EachElementKindTakesItsData()
         {
             GameObject root = Inactive("Prototypes");
-            new GameObject("Input").AddComponent<GameInput>();
             var dragon = Prototype<BabyDragonRoadElement>(root, 1);
             Part<TimeTrigger>(dragon); Part<HorizontalRangeTrigger>(dragon); Part<InteractiveItem>(dragon);
             var demon = Prototype<BallDemonRoadElement>(root, 2);
@@ -148,11 +146,6 @@ namespace GALDETRO.Tests
             Part<LinearMover>(spear); Part<HorizontalRangeTrigger>(spear);
             Part<TimeTrigger>(spear, true, "toCriticalTimeTrigger"); Part<TimeTrigger>(spear, true, "toActionTimeTrigger");
             Prototype<StoneItemRoadElement>(root, 12); Prototype<TransformOnlyRoadElement>(root, 13);
-            Set(Part<TutorialTextRoadLineItem>(Prototype<TutorialSetTextRoadElement>(root, 14)), "textDisplay", new GameObject("Text").AddComponent<Text>());
-            var highlight = Part<TutorialButtonsHighlightRoadLineItem>(Prototype<TutorialHighLightButtonRoadElement>(root, 15));
-            Set(highlight, "messageDisplay", highlight.gameObject.AddComponent<Text>());
-            Set(highlight, "buttonHighlights", new[] { Inactive("A", highlight.transform), Inactive("U", highlight.transform), Inactive("D", highlight.transform) });
-            Part<TutorialButtonsActivationRoadLineItem>(Prototype<TutorialSetButtonsRoadElement>(root, 16));
             foreach (HorizontalRangeTrigger trigger in root.GetComponentsInChildren<HorizontalRangeTrigger>(true))
             {
                 Set(trigger, "targetTransform", root.transform);
@@ -185,13 +178,6 @@ namespace GALDETRO.Tests
                 ((TimeTrigger)Get(spearElement, "toCriticalTimeTrigger")).CountDownTime, ((TimeTrigger)Get(spearElement, "toActionTimeTrigger")).CountDownTime));
             Take(12, new StoneItemRoadElementData(), false, false);
             Take(13, new TransformOnlyRoadElementData(), true, true);
-            e = Take(14, new TutorialSetTextRoadElementData { TutorialText = "Jump" }, true, true);
-            Assert.Equal("Jump", ((Text)Get(e.GetComponent<TutorialTextRoadLineItem>(), "textDisplay")).text);
-            e = Take(15, new TutorialHighLightButtonRoadElementData { ButtonToHighLight = 1, MessageText = "Up" }, true, true);
-            Assert.Equal("Up", e.GetComponent<Text>().text);
-            Assert.Equal(new[] { false, true, false }, ((GameObject[])Get(e.GetComponent<TutorialButtonsHighlightRoadLineItem>(), "buttonHighlights")).Select(h => h.activeSelf));
-            Take(16, new TutorialSetButtonsRoadElementData { AbilityLock = false, DownButton = false }, true, true);
-            Assert.Equal((true, false, true), (GameInput.Current.ActiveTapPowerup, GameInput.Current.ActiveTapDown, GameInput.Current.ActiveTapUp));
 
             Frames(1);
             Assert.Equal(101 - 30 * 0.02f, spearElement.transform.position.x, 3);

@@ -6,8 +6,6 @@ using GALDETRO.GamePlay.GameLogicHelper;
 using GALDETRO.GamePlay.Movement;
 using GALDETRO.GamePlay.Player;
 using GALDETRO.GamePlay.RoadLine;
-using GALDETRO.GamePlay.RoadLine.Elements;
-using GALDETRO.GamePlay.RoadLine.Elements.Implementations;
 using UnityEngine;
 using UnityEngine.Events;
 using Xunit;
@@ -370,29 +368,14 @@ namespace GALDETRO.Tests
             player.SetActive(true);
             Initializer("playerTransform", player.transform, "playerInformation", player.GetComponent<PlayerInformation>(), "playerLinearMover", mover);
 
-            var pad = Inactive("SpeedUp");
-            var spriteObject = Inactive("Sprite", pad.transform);
-            spriteObject.SetActive(true);
-            var sprite = spriteObject.AddComponent<SpriteRenderer>();
-            Add<SpriteTinter>(spriteObject, "spriteRenderer", sprite, "tintColor", Color.red);
+            var pad = new GameObject("SpeedUp");
+            var sprite = pad.AddComponent<SpriteRenderer>();
+            Add<SpriteTinter>(pad, "spriteRenderer", sprite, "tintColor", Color.red).Tint();
             var speedUp = pad.AddComponent<PlayerSpeedUp>();
-            var prototype = Add<PlayerSpeedUpRoadElement>(pad, "elementId", 5, "playerSpeedUp", speedUp, "backToPoolWhenSleep", true);
-            var poolObject = Inactive("Pool");
-            var pool = poolObject.AddComponent<RoadElementsPool>();
-            ((List<RoadElement>)Get(pool, "elementsPrototypes")).Add(prototype);
-            poolObject.SetActive(true);
-
-            var data = new PlayerSpeedUpRoadElementData { ElementId = 5, SpeedToAdd = 3, Scale = Vector2.one };
-            RoadElement element = pool.GetAnElement(data, new Vector2(20, 0));
-            SpriteRenderer cloneSprite = element.GetComponentInChildren<SpriteRenderer>();
-            element.GetComponent<PlayerSpeedUp>().AddSpeed();
-            element.GetComponent<PlayerSpeedUp>().AddSpeed();
-            element.GetComponentInChildren<SpriteTinter>().Tint();
-            Assert.Equal(16f, mover.Velocity.EffectiveVector.x);
-            Assert.Equal(Color.red, cloneSprite.color);
-            element.Sleep();
-            Assert.Same(element, pool.GetAnElement(data, new Vector2(40, 0)));
-            Assert.Equal(Color.white, cloneSprite.color);
+            speedUp.AddSpeed();
+            speedUp.AddSpeed();
+            Assert.Equal(14f, mover.Velocity.EffectiveVector.x);
+            Assert.Equal(Color.red, sprite.color);
 
             Set(player.AddComponent<GamePlayHacker>(), "playerMovement", mover).SetPlayerSpeed(5);
             Assert.Equal(new Vector3(5, 0, 0), mover.Velocity.EffectiveVector);

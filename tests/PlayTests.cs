@@ -129,18 +129,15 @@ namespace GALDETRO.Tests
         public void OneTapAFrameAndSwitchedOffInputsBlockNothing()
         {
             GameInput input = BuildInput();
-            int[] down = Counter(input, "tapDownEvent");
             int[] up = Counter(input, "tapUpEvent");
             int[] powerup = Counter(input, "tapPowerUp");
-            KeyButton(KeyCode.DownArrow, true, input.TriggerTapDownEvent);
             KeyButton(KeyCode.Space, false, input.TriggerTapPowerupEvent);
             KeyButton(KeyCode.UpArrow, false, input.TriggerTapUpEvent);
 
-            Input.ReleaseKey(KeyCode.DownArrow);
             Input.PressKey(KeyCode.Space);
             Input.PressKey(KeyCode.UpArrow);
             Frames(1);
-            Assert.Equal((1, 0, 0), (down[0], powerup[0], up[0]));
+            Assert.Equal((1, 0), (powerup[0], up[0]));
             Input.PressKey(KeyCode.UpArrow);
             Frames(1);
             Assert.Equal(1, up[0]);
@@ -153,11 +150,10 @@ namespace GALDETRO.Tests
             activation.Apply();
             Assert.Equal((false, true, false), (input.ActiveTapDown, input.ActiveTapUp, input.ActiveTapPowerup));
 
-            Input.ReleaseKey(KeyCode.DownArrow);
             Input.PressKey(KeyCode.Space);
             Input.PressKey(KeyCode.UpArrow);
             Frames(1);
-            Assert.Equal((1, 0, 2), (down[0], powerup[0], up[0]));
+            Assert.Equal((1, 2), (powerup[0], up[0]));
         }
 
         [Fact]

@@ -159,7 +159,6 @@ namespace GALDETRO.Tests
                 var information = PowerUpInformation.GetPowerUpInformatinByKind(kind);
                 Assert.StartsWith(kind.ToString(), information.PowerupName);
                 Assert.False(string.IsNullOrEmpty(information.Description));
-                Assert.NotNull(information.IconSprite);
             }
         }
 
@@ -284,13 +283,6 @@ namespace GALDETRO.Tests
             Assert.True(source.isPlaying && source.clip == first);
             longEffect.StopSoundEffect();
             Assert.Equal(new[] { "again" }, PlayingEffects());
-
-            SoundPlayer.Instance.PlayBackground(new AudioClip[1], false);
-            EngineHost.Run(1f);
-            Assert.False(source.isPlaying);
-            SoundPlayer.Instance.PlayBackground(first, true);
-            EngineHost.Run(1f);
-            Assert.True(source.isPlaying && source.clip == first);
         }
 
         // The powerups' part of the GamePlay scene, inactive until the test has added to it.

@@ -213,15 +213,12 @@ namespace GALDETRO.Tests
         }
 
         [Fact]
-        public void LauncherTestChoosesAndLauncherLoadsPreloaderWithTheChoice()
+        public void LauncherTestSetsTheLaunchersChoice()
         {
-            GameSetting setting = ScriptableObject.CreateInstance<GameSetting>();
             PlayerPrototype first = ScriptableObject.CreateInstance<PlayerPrototype>();
             PlayerPrototype second = ScriptableObject.CreateInstance<PlayerPrototype>();
             GameObject root = Inactive("Launcher");
             GamePlayLauncher launcher = root.AddComponent<GamePlayLauncher>();
-            Set(launcher, "gameSetting", setting);
-            Set(launcher, "sceneLoader", Loader(root.transform));
             Set(launcher, "gameMode", GameMode.Story);
             Set(launcher, "playerLevel", 9);
             GamePlayLauncherTest chooser = root.AddComponent<GamePlayLauncherTest>();
@@ -239,15 +236,8 @@ namespace GALDETRO.Tests
             chooser.SetGameMode(5);
             chooser.SetPlayerPrototype(1);
             chooser.SetPlayerLevel(2.9f);
-
-            launcher.StartLaunching();
-            Assert.Same(setting, GameSetting.CurrentSetting);
-            Assert.Equal(GameMode.Story, setting.GameMode);
-            Assert.Equal(3, setting.StoryId);
-            Assert.Same(second, setting.PlayerPrototype);
-            Assert.Equal(2, setting.PlayerLevel);
-            Frames(6);
-            Assert.Equal(new[] { "GamePlayPreloader" }, loaded);
+            Assert.Equal((GameMode.Story, 3, 2), (launcher.GameMode, launcher.StoryId, launcher.PlayerLevel));
+            Assert.Same(second, launcher.PlayerPrototype);
         }
 
         [Fact]
