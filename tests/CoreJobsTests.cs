@@ -79,6 +79,16 @@ namespace GALDETRO.Tests
             Assert.Equal(GameState.Playing, controller.GameState);
             Frames(30);
             Assert.Equal(1, fired);
+
+            // Counting set in the Inspector also runs the whole time from the start.
+            GameObject armed = Inactive("Armed");
+            TimeTrigger counting = Add<TimeTrigger>(armed, "countingDownFlag", true, "countDownTime", 0.5f);
+            ((UnityEvent)Get(counting, "FinishCountingEvent")).AddListener(() => fired++);
+            armed.SetActive(true);
+            Frames(20);
+            Assert.Equal(1, fired);
+            Frames(10);
+            Assert.Equal(2, fired);
         }
     }
 }

@@ -75,7 +75,15 @@ namespace GALDETRO.Tests
             Assert.Equal(new Vector3(10, 4, 5), pet.transform.position);
             Assert.False(moveBetween.enabled);
             Assert.False(scaler.enabled);
-            Assert.InRange(pet.transform.localScale.x, 2.9f, 3f);
+            Assert.Equal(3f, pet.transform.localScale.x);
+
+            // A zero duration from code goes straight to the end.
+            end.transform.position = new Vector3(6, 1, 0);
+            moveBetween.StartMoving(0f);
+            scaler.StartScaling(pet.transform, 1, 2, 0f);
+            Assert.Equal((new Vector3(6, 1, 5), 2f), (pet.transform.position, pet.transform.localScale.x));
+            Frames(1);
+            Assert.False(moveBetween.enabled || scaler.enabled);
         }
 
         [Fact]
@@ -109,6 +117,14 @@ namespace GALDETRO.Tests
             Assert.True(renderer.enabled);
             Frames(2, 0.125f);
             Assert.False(renderer.enabled);
+            flashing.StopFlashing();
+            Frames(4, 0.125f);
+            Assert.True(renderer.enabled);
+            flashing.StartFlashing();
+            Frames(1, 0.125f);
+            flashing.StopFlashing();
+            flashing.StartFlashing(); // again within the interval
+            Frames(2, 0.125f);
             flashing.StopFlashing();
             Frames(4, 0.125f);
             Assert.True(renderer.enabled);

@@ -86,7 +86,7 @@ namespace GALDETRO.Tests
 
             p.Manager.DeactiveAllPowerup();
             Frames(1);
-            Assert.False(p.Sand.Active || p.Sand.enabled);
+            Assert.False(p.Sand.Active || p.Sand.enabled || p.Info.Immortal);
             Assert.Equal(0, p.Skill.PreventFilling);
             p.Sand.Activate(0f);
             Frames(1);
@@ -247,7 +247,7 @@ namespace GALDETRO.Tests
             Assert.False(flee.gameObject.activeSelf || body.activeSelf);
             machine.StartSummoning();
             machine.OnPlayerDead();
-            Assert.True(flee.gameObject.activeSelf);
+            Assert.True(flee.gameObject.activeSelf && !fly.gameObject.activeSelf);
             Frames(5);
             machine.OnPlayerDead(); // already there: not restarted
             Assert.Equal(0.1f, (float)Get(flee.GetComponent<MoveBetween>(), "timeCounter"), 3);

@@ -33,6 +33,15 @@ namespace GALDETRO.Tests
 
             string order = string.Concat(Enumerable.Range(0, 7).Select(i => endless.NextRoadSegment().SegmentLength));
             Assert.True(order == "1234444" || order == "3124444", order);
+            // An extreme level below every group's makes all levels extreme, one above makes the last.
+            GameObject bounds = Inactive("ExtremeBounds");
+            EndlessRoadSegments allExtreme = bounds.AddComponent<EndlessRoadSegments>(), lastExtreme = bounds.AddComponent<EndlessRoadSegments>();
+            allExtreme.RoadSegmentsGroups.AddRange(new[] { Group(1, c), Group(2, d) });
+            Set(lastExtreme, "firstExtremeLevel", 5);
+            lastExtreme.RoadSegmentsGroups.AddRange(new[] { Group(0, c), Group(2, d) });
+            bounds.SetActive(true);
+            Assert.Equal(new[] { 3f, 4f }, Enumerable.Range(0, 40).Select(i => allExtreme.NextRoadSegment().SegmentLength).Distinct().OrderBy(l => l));
+            Assert.Equal("34" + new string('4', 30), string.Concat(Enumerable.Range(0, 32).Select(i => lastExtreme.NextRoadSegment().SegmentLength)));
 
             RoadSegment[] picks = Enumerable.Range(0, 20).Select(i => random.NextRoadSegment()).ToArray();
             Assert.Equal(new[] { 1f, 2f }, picks.Select(p => p.SegmentLength).Distinct().OrderBy(l => l));
@@ -167,11 +176,19 @@ namespace GALDETRO.Tests
             int calls = 0;
             loader.AddClonningRoadSegmentsSceneRequest("S1", result => calls++);
             loader.AddClonningRoadSegmentsSceneRequest("S1", result => calls++);
+            Frames(2); // the first request's clone job is under way
             loader.CancelAllCurrentRequests();
+            var results = new List<RoadSegment[]>();
+            loader.AddClonningRoadSegmentsSceneRequest("S1", first =>
+            {
+                loader.CancelAllCurrentRequests(); // from the finishing request's own callback
+                loader.AddClonningRoadSegmentsSceneRequest("S1", results.Add);
+            });
             GameObject secondLoader = new GameObject("Loader2");
             secondLoader.AddComponent<CloneRoadSegmentLoader>();
             Frames(60);
             Assert.Equal(0, calls);
+            Assert.Equal(5f, results.Single().Single().SegmentLength);
             Assert.True(secondLoader == null);
             Assert.Same(loader, CloneRoadSegmentLoader.Current);
 
@@ -203,6 +220,14 @@ namespace GALDETRO.Tests
             }
             Assert.Equal(new[] { 11f, 12f, 13f, 13f, 13f }, taken.Select(s => s.SegmentLength));
             Assert.Equal("Easy(Clone)", taken[0].name);
+
+            // A one-scene route goes on to the extreme scenes, fewer than the two asked for.
+            GameObject single = Inactive("Single");
+            EndlessRoadSegmentsScene one = single.AddComponent<EndlessRoadSegmentsScene>();
+            Set(one, "roadSegmentsSceneGroup", SceneGroup(new[] { "Mid" }, new[] { 1 }));
+            Set(one, "minRoadSegments", 3);
+            single.SetActive(true);
+            Assert.All(Enumerable.Range(0, 6).Select(i => { Frames(40); return one.NextRoadSegment(); }), segment => Assert.Equal(12f, segment.SegmentLength));
 
             endless.NextRoadSegment();
             endless.OnEndGame();

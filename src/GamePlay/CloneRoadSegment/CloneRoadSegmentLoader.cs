@@ -108,10 +108,11 @@ namespace GALDETRO.GamePlay.CloneRoadSegment {
 
 
         /// <summary>
-        /// A clone job already handed to CloneAsyncGlobal is not cancelled here and still calls
-        /// OnFinishingClonningRoadSegment afterwards.
+        /// A clone job already handed to CloneAsyncGlobal is not cancelled here; it still finishes,
+        /// but its segment is no longer taken into any request.
         /// </summary>
         public void CancelAllCurrentRequests() {
+            StopAllCoroutines();
             currentCloneRequest = null;
             cloneRoadSegmentRequests.Clear();
         }
@@ -190,7 +191,12 @@ namespace GALDETRO.GamePlay.CloneRoadSegment {
 
 
         void StartClonningRoadSegment(RoadSegment roadSegment) {
-            CloneAsyncGlobal.Current.AddCloneJob(roadSegment, OnFinishingClonningRoadSegment);
+            CloneRoadSegmentRequest request = currentCloneRequest;
+            CloneAsyncGlobal.Current.AddCloneJob(roadSegment, cloneJob => {
+                if (request == currentCloneRequest) {
+                    OnFinishingClonningRoadSegment(cloneJob);
+                }
+            });
         }
 
         /// <summary>

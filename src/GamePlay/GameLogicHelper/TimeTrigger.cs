@@ -37,6 +37,7 @@ namespace GALDETRO.GamePlay.GameLogicHelper {
             if (!countingDownFlag) {
                 enabled = false;
             }
+            countDownTimer = CountDownTime;
         }
 
 

@@ -8,6 +8,7 @@ namespace GALDETRO.GamePlay.Movement {
         private bool savedRendererState;
         private new Renderer renderer;
         private bool flashingFlag;
+        private Coroutine flashCoroutine;
 
         private void CacheComponents() {
             if (renderer == null) {
@@ -18,13 +19,17 @@ namespace GALDETRO.GamePlay.Movement {
         public void StartFlashing() {
             CacheComponents();
 
+            // A flash still running ends here first and puts back the visibility it saved.
+            if (flashCoroutine != null) {
+                StopAllCoroutines();
+                renderer.enabled = savedRendererState;
+            }
+
             // Captured before toggling so StopFlashing restores the original visibility.
             savedRendererState = renderer.enabled;
 
             flashingFlag = true;
-            // Calling Start twice runs two coroutines that cancel each other's toggles; the second
-            // also saves the mid-flash state.
-            StartCoroutine(Flash());
+            flashCoroutine = StartCoroutine(Flash());
         }
 
         public void StopFlashing() {
@@ -38,6 +43,7 @@ namespace GALDETRO.GamePlay.Movement {
             }
 
             renderer.enabled = savedRendererState;
+            flashCoroutine = null;
             yield return null;
         }
     }

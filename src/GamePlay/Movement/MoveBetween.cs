@@ -19,7 +19,8 @@ namespace GALDETRO.GamePlay.Movement
         private Transform endTransform;
 
         /// <summary>
-        /// Range keeps duration above zero, since it divides the elapsed time in the lerp.
+        /// Range keeps the Inspector's duration above zero; a zero set from code moves straight to
+        /// the end.
         /// </summary>
         [SerializeField]
         [Range(0.001f, 30)]
@@ -215,7 +216,7 @@ namespace GALDETRO.GamePlay.Movement
 
 			// Start and end are read every frame, so moving endpoints are followed, e.g. at half
 			// of a 2 s duration the subject sits midway.
-			subjectTransform.position=Vector3.Lerp(startTransformPosition,endTransformPosition,timeCounter/Duration);
+			subjectTransform.position=Vector3.Lerp(startTransformPosition,endTransformPosition,Duration > 0 ? timeCounter/Duration : 1);
         }
         
         private void FinishMoving()

@@ -59,11 +59,12 @@ namespace GALDETRO.GamePlay.Movement
 
         private void UpdateTimeCounter()
         {
-            // Reaching duration exactly ends the scaling in the same frame, after the last scale
-            // was applied.
+            // Reaching duration exactly applies the target scale and ends the scaling in the same
+            // frame.
             timeCounter = Mathf.MoveTowards(timeCounter, duration, Time.deltaTime);
             if (timeCounter == duration)
             {
+                UpdateScale();
                 FinishScaling();
             }
         }
@@ -73,8 +74,8 @@ namespace GALDETRO.GamePlay.Movement
         /// </summary>
         private void UpdateScale()
         {
-            // Uniform scale on all axes; duration must be nonzero or the fraction is not a number.
-            currentScale = Vector3.one * Mathf.Lerp(scaleFrom, scaleTo, timeCounter / duration);
+            // Uniform scale on all axes; a zero duration goes straight to scaleTo.
+            currentScale = Vector3.one * Mathf.Lerp(scaleFrom, scaleTo, duration > 0 ? timeCounter / duration : 1);
             subjectTransform.localScale = currentScale;
         }
 

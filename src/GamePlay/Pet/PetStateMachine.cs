@@ -132,9 +132,11 @@ namespace GALDETRO.GamePlay.Pet
         {
             if (!sleepingFlag) // not be sleeping
             {
-                // Jumps there without deactivating or notifying the current controller.
+                // Leaves the current controller as NextState does, then jumps there.
                 if (currentState != stateHandlingPlayerDeadId)// not already in death state
                 {
+                    currentController.gameObject.SetActive(false);
+                    currentController.OnNextState();
                     this.SetState(stateHandlingPlayerDeadId);
                 }
             }

@@ -3,8 +3,8 @@ using UnityEngine;
 namespace GALDETRO.GamePlay.Powerup
 {
     /// <summary>
-    /// Each activation or extension adds one immortality charge, and deactivation removes only one,
-    /// so an extended stone can leave extra charges behind.
+    /// Activation adds one immortality charge and an extension refills it if it was used, so the
+    /// stone holds one charge that deactivation removes.
     /// </summary>
     public class SandStoneController:PowerupController
     {
@@ -18,6 +18,7 @@ namespace GALDETRO.GamePlay.Powerup
         }
         protected  override void  OnAddMoreTime ()
         {
+            InteractiveItem.PlayerInformation.DecreaseOneTimeImmortality ();
             InteractiveItem.PlayerInformation.AddOneTimeImmortality ();
         }
     }

@@ -51,7 +51,8 @@ public class RoadSegmentsSceneGroup : ScriptableObject {
   }
 
   /// <summary>
-  /// One of the numberOfExtremeScenes highest-level scenes, picked at random.
+  /// One of the numberOfExtremeScenes highest-level scenes, or of all when there are fewer, picked
+  /// at random.
   /// </summary>
   public string GetExtremeSceneName(int numberOfExtremeScenes) {
     List<int> scenes = new List<int>();
@@ -59,7 +60,7 @@ public class RoadSegmentsSceneGroup : ScriptableObject {
       scenes.Add(i);
     }
     scenes.Sort((a, b) => levels[b].CompareTo(levels[a]));
-    return allSceneNames[scenes[Random.Range(0, numberOfExtremeScenes)]];
+    return allSceneNames[scenes[Random.Range(0, Mathf.Min(numberOfExtremeScenes, scenes.Count))]];
   }
 
 }

@@ -63,7 +63,8 @@ public class EndlessRoadSegments : RoadSegmentsReposity {
 
   /// <summary>
   /// Maps sparse level values to dense indices. For example, levels {0,3,7} become indices 0,1,2.
-  /// If firstExtremeLevel is 5 and unused, the index is set to the last level at or below it.
+  /// If firstExtremeLevel is 5 and unused, the index is set to the last level at or below it, or
+  /// to 0 when no level is.
   /// </summary>
   void LevelDictionaryToNormalizedLevelList(Dictionary<int, List<int>> levelDictionary) {
     int counted = 0;
@@ -71,13 +72,13 @@ public class EndlessRoadSegments : RoadSegmentsReposity {
     groupsByLevel = new List<List<int>>();
     // This relies on levels being non-negative. A negative Level key would never be reached, and
     // the loop would not end.
-    while (counted < levelDictionary.Count) {
+    while (counted < levelDictionary.Count || currentLevel <= firstExtremeLevel) {
       if (levelDictionary.ContainsKey(currentLevel)) {
         groupsByLevel.Add(levelDictionary[currentLevel]);
         counted++;
       }
       if (currentLevel == firstExtremeLevel) {
-        normalizedFirstExtremeLevel = groupsByLevel.Count - 1;
+        normalizedFirstExtremeLevel = Math.Max(groupsByLevel.Count - 1, 0);
       }
       currentLevel++;
     }

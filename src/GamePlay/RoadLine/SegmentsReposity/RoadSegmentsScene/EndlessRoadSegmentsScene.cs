@@ -56,7 +56,7 @@ public class EndlessRoadSegmentsScene : RoadSegmentsReposity {
   }
 
   void LoadNext() {
-    if (extremeLevelFlag) {
+    if (extremeLevelFlag || currentBeforExtremeRouteIndex == endlessBeforeExtremeRoute.Length) {
       CloneRoadSegmentLoader.Current.AddClonningRoadSegmentsSceneRequest(
         roadSegmentsSceneGroup.GetExtremeSceneName(numberOfExtremeRoadSegments),
         OnFinishLoadingRoadSegmentsScene);
