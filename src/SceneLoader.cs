@@ -85,9 +85,9 @@ namespace GALDETRO
             // With activation off, Unity holds progress at 0.9 and isDone stays false until
             // ActivateLaunchingProcess allows it.
             loadingOperation.allowSceneActivation = autoActivateSceneFlag;
-            // Abs keeps the span positive even if progressTo is below progressFrom, so the value
-            // always climbs from progressFrom.
-            var progressLength = Mathf.Abs(progressTo - progressFrom);
+            // A progressTo below progressFrom gives a negative span, so the value then falls from
+            // progressFrom toward progressTo.
+            var progressLength = progressTo - progressFrom;
             while (!loadingOperation.isDone)
             {
                 // Maps raw progress into the range. With from 0.2 and to 0.8, a raw 0.9 shows as

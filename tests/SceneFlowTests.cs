@@ -293,7 +293,7 @@ namespace GALDETRO.Tests
             Assert.Equal(new[] { "MainMenu" }, loaded);
 
             controller = Game(out _, out _);
-            controller.gameObject.AddComponent<PauseGameWhenLostFocus>();
+            Add<PauseGameWhenLostFocus>(controller.gameObject, "pauseGameWhenLostFocus", true);
             int resumed = 0;
             ((UnityEvent)Get(controller, "resumeGameEvent")).AddListener(() => resumed++);
             EngineHost.SendApplicationFocus(true);
@@ -311,7 +311,7 @@ namespace GALDETRO.Tests
 
             // Only a playing game is paused.
             controller = Game(out _, out _);
-            controller.gameObject.AddComponent<PauseGameWhenLostFocus>();
+            Add<PauseGameWhenLostFocus>(controller.gameObject, "pauseGameWhenLostFocus", true);
             controller.GameState = GameState.Over;
             EngineHost.SendApplicationFocus(false);
             Assert.Equal(GameState.Over, controller.GameState);

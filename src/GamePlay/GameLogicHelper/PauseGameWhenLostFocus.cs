@@ -2,7 +2,8 @@ using UnityEngine;
 
 namespace GALDETRO.GamePlay.GameLogicHelper {
     /// <summary>
-    /// Pauses only while Playing; getting focus back does not resume the game.
+    /// Pauses only when pauseGameWhenLostFocus is set and only while Playing; getting focus back
+    /// does not resume the game.
     /// </summary>
     public class PauseGameWhenLostFocus : MonoBehaviour {
 
@@ -15,7 +16,7 @@ namespace GALDETRO.GamePlay.GameLogicHelper {
                 return;
             }
 
-            if (!focus) {
+            if (!focus && pauseGameWhenLostFocus) {
                 GameController.Current.PauseGame();
             }
         }

@@ -16,10 +16,14 @@ namespace GALDETRO.GamePlay.GameLogicHelper {
 
 
         /// <summary>
-        /// Each enable starts a new loop; disabling the object stops the coroutines.
+        /// Each enable starts a new loop, and each disable stops it.
         /// </summary>
         public void OnEnable() {
             StartCoroutine(UpdateTrigger());
+        }
+
+        public void OnDisable() {
+            StopAllCoroutines();
         }
 
         private IEnumerator UpdateTrigger() {
