@@ -41,6 +41,8 @@ public class EndlessRoadSegmentsScene : RoadSegmentsReposity {
     roadSegments.AddRange(
       CloneRoadSegmentLoader.Current.CloneRoadSegmentsSceneImmediately(
         allScenesNames[endlessBeforeExtremeRoute[0]]));
+    // A one-entry route is used up by the clone above.
+    extremeLevelFlag = currentBeforExtremeRouteIndex == endlessBeforeExtremeRoute.Length;
 
     LoadNextIfConditionMet();
   }
@@ -56,7 +58,7 @@ public class EndlessRoadSegmentsScene : RoadSegmentsReposity {
   }
 
   void LoadNext() {
-    if (extremeLevelFlag || currentBeforExtremeRouteIndex == endlessBeforeExtremeRoute.Length) {
+    if (extremeLevelFlag) {
       CloneRoadSegmentLoader.Current.AddClonningRoadSegmentsSceneRequest(
         roadSegmentsSceneGroup.GetExtremeSceneName(numberOfExtremeRoadSegments),
         OnFinishLoadingRoadSegmentsScene);
